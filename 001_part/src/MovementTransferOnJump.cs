@@ -1,0 +1,11 @@
+/// <summary>
+/// Explicit values keep serialized integers stable if members are reordered.
+/// </summary>
+[System.Serializable]
+public enum MovementTransferOnJump
+{
+    None = 0,
+    InitTransfer = 1,
+    PermaTransfer = 2,
+    PermaLocked = 3,
+}

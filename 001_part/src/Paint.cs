@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component with no fields or behaviour.
+/// </summary>
+[System.Serializable]
+public class Paint : MonoBehaviour
+{
+}

@@ -1,0 +1,45 @@
+using UnityEngine;
+
+public class ColliderMouseEvent : MonoBehaviour
+{
+    public float TileScel;
+	public MeshCreater meshCreater;
+    int selectedRowNo;
+    int SelectedColNo;
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+    void Update()
+    {
+        Ray Ry = Camera.mainCamera.ScreenPointToRay(Input.mousePosition);
+        RaycastHit HitInfo;
+
+        if (collider.Raycast(Ry, out HitInfo, Mathf.Infinity))
+        {
+            // World point divided by tile size gives the cell index, e.g. x 2.7 with TileScel 0.5
+            // gives floor(5.4) = 5.
+            int RowNo = Mathf.FloorToInt(HitInfo.point.x / TileScel);
+            int ColNo = Mathf.FloorToInt(HitInfo.point.y / TileScel);
+            print(ColNo + "  " + RowNo);
+            if (Input.GetMouseButton(0))
+            {
+                // ChangeCell is called only when the pointer enters a different cell, so holding
+                // still does not reapply it every frame.
+                if (selectedRowNo != ColNo || SelectedColNo != RowNo)
+                {
+                    selectedRowNo = ColNo;
+                    SelectedColNo = RowNo;
+                    meshCreater.ChangeCell(ColNo, RowNo);
+                }
+            }
+
+
+
+
+        }
+
+    }
+}
