@@ -64,7 +64,7 @@ public class Bee : MonoBehaviour
 
         // TemCells holds the route being tried. It is reset before each new search.
         TemCells.Clear();
-        List<clsCell> EmptyCells = CurrentGrid.GetComponent<MeshCreater>().Cells.FindAll(m => m.cellType == EnumObjects.CellType.Empty);
+        List<clsCell> EmptyCells = CurrentGrid.GetComponent<MeshCreater>().Cells.FindAll(m => m.cellType == (int)EnumObjects.CellType.Empty);
         // The search starts only when the bee stands on an Empty cell.
         clsCell StartCell = EmptyCells.Find(m => m.columnNumber == BeeCordinate.x && m.RowNo == BeeCordinate.y);
         if (StartCell != null)

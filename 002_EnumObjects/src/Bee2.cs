@@ -49,7 +49,7 @@ public class Bee2 : MonoBehaviour
             return;
         }
 
-        List<clsCell> EmptyList = Ms.Cells.FindAll(m => m.cellType == EnumObjects.CellType.Empty);
+        List<clsCell> EmptyList = Ms.Cells.FindAll(m => m.cellType == (int)EnumObjects.CellType.Empty);
 
         // Cells already in TravelRoot are excluded, so the bee does not pick a cell it has
         // visited.

@@ -82,7 +82,7 @@ public class Settings : MonoBehaviour
     void Update()
     { }
 
-    void EnableMovingObject()
+    public void EnableMovingObject()
     {
         List<MovingAnimal> moving = FindObjectsOfType<MovingAnimal>().OfType<MovingAnimal>().ToList();
 

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Held by Settings.Le; it has no behaviour of its own.
+/// </summary>
+public class LevelEditor : MonoBehaviour
+{
+}

@@ -1,0 +1,64 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Base of every test: an empty scene on a 600 x 600 screen, where a main camera from Camera()
+/// shows world (x, y) at screen (100x, 100y).
+/// </summary>
+public abstract class Scene
+{
+    protected Scene()
+    {
+        Host.Reset();
+        Screen.width = Screen.height = 600;
+    }
+
+    protected static T Add<T>(string name, float x = 0, float y = 0, string tag = "Untagged") where T : Component
+    {
+        GameObject go = new GameObject(name);
+        go.tag = tag;
+        go.transform.position = new Vector3(x, y, 0);
+        return go.GetComponent<T>() ?? go.AddComponent<T>();
+    }
+
+    protected static Camera MainCamera()
+    {
+        Camera camera = Add<Camera>("Main Camera", 3, 3, "MainCamera");
+        camera.transform.position = new Vector3(3, 3, -10);
+        camera.orthographic = true;
+        camera.orthographicSize = 3;
+        return camera;
+    }
+
+    /// <summary>A 6 x 6 grid of width 1 at the origin, as a level holds it, under a main camera.</summary>
+    protected static MeshCreater Grid()
+    {
+        MainCamera();
+        MeshCreater grid = Add<MeshCreater>("Terrain");
+        grid.RowNumber = grid.ColumnNumbers = 6;
+        grid.GenerateGrid();
+        return grid;
+    }
+
+    protected static int Type(MeshCreater grid, int row, int column)
+    {
+        return grid.Cells.Single(c => c.RowNo == row && c.columnNumber == column).cellType;
+    }
+
+    protected static void Press(float x, float y) { Input.SetMouse(true, new Vector3(x * 100, y * 100, 0)); }
+
+    protected static void Frames(int count)
+    {
+        for (int i = 0; i < count; i++) Host.Frame();
+    }
+
+    /// <summary>Delivers a 2D contact of other's object (given a circle collider) to target.</summary>
+    protected static void Contact(Component target, string message, Component other)
+    {
+        Collider2D c = other.GetComponent<Collider2D>() ?? other.gameObject.AddComponent<CircleCollider2D>();
+        target.SendMessage(message, message.Contains("Trigger") ? (object)c : new Collision2D { collider = c });
+    }
+}
