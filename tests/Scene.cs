@@ -10,10 +10,20 @@ using Xunit;
 /// </summary>
 public abstract class Scene
 {
+    protected static int missed, gameOvers;
+
+    static void Missed() { missed++; }
+    static void Over() { gameOvers++; }
+
     protected Scene()
     {
         Host.Reset();
         Screen.width = Screen.height = 600;
+        EventDelegateManager.onNutMissed -= Missed;
+        EventDelegateManager.onNutMissed += Missed;
+        EventDelegateManager.onGameOver -= Over;
+        EventDelegateManager.onGameOver += Over;
+        missed = gameOvers = 0;
     }
 
     protected static T Add<T>(string name, float x = 0, float y = 0, string tag = "Untagged") where T : Component
@@ -41,6 +51,22 @@ public abstract class Scene
         grid.RowNumber = grid.ColumnNumbers = 6;
         grid.GenerateGrid();
         return grid;
+    }
+
+    /// <summary>A squirrel with its animations, one chatter sound and its child "Camera".</summary>
+    protected static Squirrel MakeSquirrel()
+    {
+        Squirrel squirrel = Add<Squirrel>("Squirrel", 3, 0.5f, "Squirrel");
+        squirrel.gameObject.AddComponent<Animation>();
+        squirrel.Animations.Add("Idle");
+        squirrel.YellAnimation = "Yell";
+        squirrel.NutsCollectedAnimation = "Collect";
+        squirrel.WathingToCollect = "Watch";
+        squirrel.LostAnimation = "Lost";
+        squirrel.WinAnimation.Add("Win");
+        squirrel.Sound.Add(new AudioClip { name = "chatter" });
+        new GameObject("Camera").transform.parent = squirrel.transform;
+        return squirrel;
     }
 
     protected static int Type(MeshCreater grid, int row, int column)

@@ -447,7 +447,8 @@ public class MeshCreater : MonoBehaviour
 	{
 		int __RowNo = 0;
 		int __ColNo = 0;
-		GetGridCordinate(pos,ref __RowNo,ref __ColNo);
+		// The out values come back exchanged (see GetGridCordinate), so they are passed exchanged.
+		GetGridCordinate(pos,ref __ColNo,ref __RowNo);
 		clsCell cell = Cells.Find
 			(
 				delegate(clsCell m)
