@@ -28,6 +28,13 @@ public class Nuts : MonoBehaviour
     {
     }
 
+    void Update()
+    {
+        // Set moving by StartMoving, the nut eases toward TargetPos over about MovingSpeed seconds.
+        if (isStartMoving)
+            transform.position = Vector3.SmoothDamp(transform.position, TargetPos, ref vel, MovingSpeed);
+    }
+
     public void StartMoving(Vector3 pos)
     {
         isStartMoving = true;
