@@ -8,7 +8,7 @@ using Xunit;
 /// Base of every test: an empty scene on a 600 x 600 screen, where a main camera from Camera()
 /// shows world (x, y) at screen (100x, 100y).
 /// </summary>
-public abstract class Scene
+public abstract class Scene : System.IDisposable
 {
     protected static int missed, gameOvers;
 
@@ -53,6 +53,12 @@ public abstract class Scene
         return grid;
     }
 
+    /// <summary>No script threw during the test.</summary>
+    public void Dispose()
+    {
+        Assert.Equal(0, Host.errors);
+    }
+
     /// <summary>A squirrel with its animations, one chatter sound and its child "Camera".</summary>
     protected static Squirrel MakeSquirrel()
     {
@@ -73,6 +79,8 @@ public abstract class Scene
     {
         return grid.Cells.Single(c => c.RowNo == row && c.columnNumber == column).cellType;
     }
+
+    protected static void Near(Vector3 expected, Vector3 actual) { Assert.True(expected == actual, expected + " is not " + actual); }
 
     protected static void Press(float x, float y) { Input.SetMouse(true, new Vector3(x * 100, y * 100, 0)); }
 

@@ -130,7 +130,7 @@ public class Bee : MonoBehaviour
         //Avoid BackTrack End
         foreach (var item in EmptyList) // For One Compelete Accross Path
         {
-            for (int i = 0; i < CorDinates.Count; i++) // For one Direction wise movement.
+            while (RndmList.Count > 0) // For one Direction wise movement.
             {
                 // Draws a random remaining direction and removes it, so no direction is tried
                 // twice at this level.
@@ -142,39 +142,39 @@ public class Bee : MonoBehaviour
                 {
                     case 0:
                      
-                        ItmTofind = EmptyList.Find(m => m.columnNumber == CurrentCordinate.x + 0 && m.RowNo == CurrentCordinate.y + 1 && m.columnNumber == PreviosuCordinate.x && m.RowNo == PreviosuCordinate.y);
+                        ItmTofind = EmptyList.Find(m => m.columnNumber == CurrentCordinate.x + 0 && m.RowNo == CurrentCordinate.y + 1 && !(m.columnNumber == PreviosuCordinate.x && m.RowNo == PreviosuCordinate.y));
 
                         break;
                     case 1:
                         
-                        ItmTofind = EmptyList.Find(m => m.columnNumber == CurrentCordinate.x + 1 && m.RowNo == CurrentCordinate.y + 1 && m.columnNumber == PreviosuCordinate.x && m.RowNo == PreviosuCordinate.y);
+                        ItmTofind = EmptyList.Find(m => m.columnNumber == CurrentCordinate.x + 1 && m.RowNo == CurrentCordinate.y + 1 && !(m.columnNumber == PreviosuCordinate.x && m.RowNo == PreviosuCordinate.y));
                         break;
                     case 2:
                         
-                        ItmTofind = EmptyList.Find(m => m.columnNumber == CurrentCordinate.x + 1 && m.RowNo == CurrentCordinate.y + 0 && m.columnNumber == PreviosuCordinate.x && m.RowNo == PreviosuCordinate.y);
+                        ItmTofind = EmptyList.Find(m => m.columnNumber == CurrentCordinate.x + 1 && m.RowNo == CurrentCordinate.y + 0 && !(m.columnNumber == PreviosuCordinate.x && m.RowNo == PreviosuCordinate.y));
 
                         break;
                     case 3:
                         
-                        ItmTofind = EmptyList.Find(m => m.columnNumber == CurrentCordinate.x + 1 && m.RowNo == CurrentCordinate.y - 1 && m.columnNumber == PreviosuCordinate.x && m.RowNo == PreviosuCordinate.y);
+                        ItmTofind = EmptyList.Find(m => m.columnNumber == CurrentCordinate.x + 1 && m.RowNo == CurrentCordinate.y - 1 && !(m.columnNumber == PreviosuCordinate.x && m.RowNo == PreviosuCordinate.y));
 
                         break;
                     case 4:
                         
-                        ItmTofind = EmptyList.Find(m => m.columnNumber == CurrentCordinate.x + 0 && m.RowNo == CurrentCordinate.y - 1 && m.columnNumber == PreviosuCordinate.x && m.RowNo == PreviosuCordinate.y);
+                        ItmTofind = EmptyList.Find(m => m.columnNumber == CurrentCordinate.x + 0 && m.RowNo == CurrentCordinate.y - 1 && !(m.columnNumber == PreviosuCordinate.x && m.RowNo == PreviosuCordinate.y));
 
                         break;
                     case 5:
                         
-                        ItmTofind = EmptyList.Find(m => m.columnNumber == CurrentCordinate.x - 1 && m.RowNo == CurrentCordinate.y - 1 && m.columnNumber == PreviosuCordinate.x && m.RowNo == PreviosuCordinate.y);
+                        ItmTofind = EmptyList.Find(m => m.columnNumber == CurrentCordinate.x - 1 && m.RowNo == CurrentCordinate.y - 1 && !(m.columnNumber == PreviosuCordinate.x && m.RowNo == PreviosuCordinate.y));
                         break;
                     case 6:
                         
-                        ItmTofind = EmptyList.Find(m => m.columnNumber == CurrentCordinate.x - 1 && m.RowNo == CurrentCordinate.y + 0 && m.columnNumber == PreviosuCordinate.x && m.RowNo == PreviosuCordinate.y);
+                        ItmTofind = EmptyList.Find(m => m.columnNumber == CurrentCordinate.x - 1 && m.RowNo == CurrentCordinate.y + 0 && !(m.columnNumber == PreviosuCordinate.x && m.RowNo == PreviosuCordinate.y));
                         break;
                     case 7:
                         
-                        ItmTofind = EmptyList.Find(m => m.columnNumber == CurrentCordinate.x - 1 && m.RowNo == CurrentCordinate.y + 1 && m.columnNumber == PreviosuCordinate.x && m.RowNo == PreviosuCordinate.y);
+                        ItmTofind = EmptyList.Find(m => m.columnNumber == CurrentCordinate.x - 1 && m.RowNo == CurrentCordinate.y + 1 && !(m.columnNumber == PreviosuCordinate.x && m.RowNo == PreviosuCordinate.y));
                         break;
 
                 }
@@ -184,7 +184,7 @@ public class Bee : MonoBehaviour
                 if (ItmTofind != null)
                 {
                     TemCells.Add(ItmTofind);
-                    if (ItmTofind.RowNo == TargetCordinate.x && ItmTofind.columnNumber == TargetCordinate.y)
+                    if (ItmTofind.columnNumber == TargetCordinate.x && ItmTofind.RowNo == TargetCordinate.y)
                     {
                         print("Path Founded");
                        
@@ -194,11 +194,9 @@ public class Bee : MonoBehaviour
                         return;
                     }
                     // The current cell becomes the previous one for the next level.
-                    FinPath(EmptyList, new Vector2(ItmTofind.RowNo, ItmTofind.columnNumber), CurrentCordinate);
-                    if (!isPathFounded)
-                    {
-                        TemCells.RemoveAt(TemCells.Count - 1);
-                    }
+                    FinPath(EmptyList, new Vector2(ItmTofind.columnNumber, ItmTofind.RowNo), CurrentCordinate);
+                    if (isPathFounded) { return; }
+                    TemCells.RemoveAt(TemCells.Count - 1);
                 }
             }
         }

@@ -16,6 +16,9 @@ namespace UnityEngine
         /// <summary>Unscaled seconds that one Frame() lasts.</summary>
         public static float frameTime = 0.02f;
 
+        /// <summary>Exceptions that scripts threw (printed, as the engine logs them).</summary>
+        public static int errors;
+
         internal static List<GameObject> objects = new List<GameObject>();
         internal static List<Object> pending = new List<Object>();
         static List<Routine> routines = new List<Routine>();
@@ -82,7 +85,7 @@ namespace UnityEngine
             pending.Clear();
             routines.Clear();
             Time.now = fixedTime = 0;
-            Time.frameCount = 0;
+            Time.frameCount = errors = 0;
             Time.timeScale = 1;
             Time.deltaTime = frameTime;
             Input.Reset();
@@ -151,6 +154,7 @@ namespace UnityEngine
             catch (TargetInvocationException e)
             {
                 Console.Error.WriteLine(name + " of " + c.GetType().Name + ": " + e.InnerException);
+                errors++;
                 return null;
             }
         }
@@ -281,6 +285,7 @@ namespace UnityEngine
             catch (Exception e)
             {
                 Console.Error.WriteLine("coroutine of " + r.owner.GetType().Name + ": " + e);
+                errors++;
                 return false;
             }
             WaitForSeconds wait = r.body.Current as WaitForSeconds;
