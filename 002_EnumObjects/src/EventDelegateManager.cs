@@ -39,8 +39,9 @@ public class EventDelegateManager : MonoBehaviour {
 	}
 	
 	
-	public static void PlaySound(){
-		
+	public static void PlaySound(clsAudio audio){
+		if (onPlayAudio!=null)
+			onPlayAudio(audio);
 	}
 
 	public static void NutsCloser(){

@@ -23,6 +23,7 @@ namespace UnityEngine
         internal static List<Object> pending = new List<Object>();
         static List<Routine> routines = new List<Routine>();
         static double fixedTime;
+        static bool inFrame;
         static readonly Dictionary<Tuple<Type, string>, MethodInfo> methods = new Dictionary<Tuple<Type, string>, MethodInfo>();
 
         class Routine
@@ -37,6 +38,7 @@ namespace UnityEngine
         /// <summary>Plays one frame.</summary>
         public static void Frame()
         {
+            inFrame = true;
             Time.frameCount++;
             float dt = frameTime * Time.timeScale;
             Time.now += dt;
@@ -68,6 +70,7 @@ namespace UnityEngine
             Send("OnGUI");
             foreach (Object o in pending.ToArray()) Kill(o);
             pending.Clear();
+            inFrame = false;
         }
 
         /// <summary>Plays frames for the given game seconds (at least one frame).</summary>
@@ -208,11 +211,13 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>A level load: every object not kept by DontDestroyOnLoad goes at the end of the
-        /// frame.</summary>
+        /// <summary>A level load: every object not kept by DontDestroyOnLoad goes, at the end of the
+        /// frame when a script loads, at once when the host does.</summary>
         internal static void Unload()
         {
-            pending.AddRange(objects.Where(g => g.transform.parent == null && !g.persistent && !g.asset));
+            List<GameObject> scene = objects.Where(g => g.transform.parent == null && !g.persistent && !g.asset).ToList();
+            if (inFrame) pending.AddRange(scene);
+            else scene.ForEach(Kill);
         }
 
         /// <summary>Copies an object with its children; components get the values of their public
