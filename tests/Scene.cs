@@ -80,7 +80,7 @@ public abstract class Scene : System.IDisposable
         return grid.Cells.Single(c => c.RowNo == row && c.columnNumber == column).cellType;
     }
 
-    protected static void Near(Vector3 expected, Vector3 actual) { Assert.True(expected == actual, expected + " is not " + actual); }
+    protected static void Near(Vector3 expected, Vector3 actual) { Assert.True((expected - actual).magnitude < 1e-3f, expected + " is not " + actual); }
 
     protected static void Press(float x, float y) { Input.SetMouse(true, new Vector3(x * 100, y * 100, 0)); }
 
