@@ -115,6 +115,12 @@ public class GadgetTests : Scene
         Assert.Equal(2, pin.transform.position.y, 4);
         Host.Play(0.1f);
         Assert.Equal(3, pin.transform.position.y);
+        Contact(pin.GetComponentInChildren<pinBall2dCollistion>(), "OnCollisionExit2D", nut);
+        Press(3, 2);
+        Frames(1);
+        Input.SetMouse(false, Vector3.zero);
+        Frames(1);
+        Near(new Vector2(0, 4), nut.velocity);
     }
 
     [Fact]

@@ -58,6 +58,7 @@ public class LevelTests : Scene
         Collect(2);
         Frames(1);
         Assert.True(nut == null && GameObject.Find("gold") == null && Reference("GoldNut1").activeSelf && level.intNutsCollected == 2);
+        Assert.Empty(GameObject.FindGameObjectsWithTag("NutsX"));
         Host.Play(1);
         Assert.True(gameOvers == 1 && Squirrel.instance.isGameOver && level.SqCamera.activeSelf);
         Assert.Equal("Win", Squirrel.instance.animation.played.Last());
