@@ -10,7 +10,8 @@ public class Destroy2D : MonoBehaviour
 
     /// <summary>
     /// Lowers by intensity every corner within radius of pos (measured from the grid's position in
-    /// width units, as GetGridCordinate does) and rebuilds the mesh once when a cell changed.
+    /// width units, as GetGridCordinate does); each cell loses its corners that are worn away, and
+    /// the mesh is rebuilt once when a cell changed.
     /// </summary>
     public void destroyAt(Vector3 pos, float radius, float intensity)
     {
@@ -22,23 +23,18 @@ public class Destroy2D : MonoBehaviour
                 for (int j = 0; j <= grid.ColumnNumbers; j++)
                     strength[i, j] = 1;
         }
-        bool[,] hit = new bool[grid.RowNumber + 1, grid.ColumnNumbers + 1];
         for (int i = 0; i <= grid.RowNumber; i++)
         {
             for (int j = 0; j <= grid.ColumnNumbers; j++)
             {
                 if (Vector3.Distance(grid.GetPoastion(i, j), pos) <= radius)
-                {
                     strength[i, j] -= intensity;
-                    hit[i, j] = true;
-                }
             }
         }
         bool changed = false;
         foreach (clsCell cell in grid.Cells)
         {
             int r = cell.RowNo, c = cell.columnNumber;
-            if (!hit[r + 1, c] && !hit[r + 1, c + 1] && !hit[r, c + 1] && !hit[r, c]) continue;
             int corners = (strength[r + 1, c] > 0 ? 1 : 0) | (strength[r + 1, c + 1] > 0 ? 2 : 0)
                 | (strength[r, c + 1] > 0 ? 4 : 0) | (strength[r, c] > 0 ? 8 : 0);
             int type = cell.cellType & corners;

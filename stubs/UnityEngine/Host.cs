@@ -95,11 +95,12 @@ namespace UnityEngine
             PlayerPrefs.prefs.Clear();
             Application.loadedLevelName = "";
             Application.loadedLevel = 0;
+            Application.levels.Clear();
             Random.seed = 0;
         }
 
-        /// <summary>Turns a scene-less object into a prefab: it and its children get no messages and
-        /// are not found; Instantiate makes live copies of it.</summary>
+        /// <summary>Makes a prefab, an object outside the scene: it and its children get no messages
+        /// and are not found; Instantiate makes live copies of it.</summary>
         public static GameObject Prefab(string name)
         {
             GameObject g = new GameObject(name);

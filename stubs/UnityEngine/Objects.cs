@@ -30,21 +30,21 @@ namespace UnityEngine
 
         public static Object Instantiate(Object original)
         {
+            Transform t = Host.Owner(original).transform;
+            return Instantiate(original, t.position, t.rotation);
+        }
+
+        /// <summary>Copies the object with its children at that place; the copy then wakes.</summary>
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+        {
             GameObject source = Host.Owner(original);
             Dictionary<object, object> map = new Dictionary<object, object>();
             GameObject copy = Host.Clone(source, null, map);
             copy.name = source.name + "(Clone)";
+            copy.transform.position = position;
+            copy.transform.rotation = rotation;
             Host.Activated(copy, false);
             return (Object)map[original];
-        }
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            Object copy = Instantiate(original);
-            Transform t = Host.Owner(copy).transform;
-            t.position = position;
-            t.rotation = rotation;
-            return copy;
         }
 
         /// <summary>Removes the object at the end of the frame.</summary>
@@ -237,7 +237,6 @@ namespace UnityEngine
         public Vector3 up { get { return rotation * Vector3.up; } }
         public Vector3 forward { get { return rotation * Vector3.forward; } }
         public Transform root { get { return mParent != null ? mParent.root : this; } }
-        public int childCount { get { return children.Count; } }
 
         public Vector3 TransformPoint(Vector3 p)
         {
