@@ -83,7 +83,7 @@ public class GadgetTests : Scene
         Assert.True(arm.IsPlaying("Move") && music.played.Last().name == "boing");
         Rigidbody2D nut = Nut();
         Contact(spring, "OnCollisionEnter2D", nut);
-        Assert.Equal(Vector2.zero, nut.velocity);
+        Assert.Equal(new Vector2(0, 0), nut.velocity);
         spring.animation.CrossFade("Move");
         Contact(spring, "OnCollisionEnter2D", nut);
         Near(new Vector2(0, 2), nut.velocity);
