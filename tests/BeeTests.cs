@@ -116,8 +116,9 @@ public class BeeTests : Scene
         Transform fall = Add<Transform>("Fall", 0, -2, "SetFallPostion");
         Frames(1);
         Contact(bee, "OnTriggerEnter2D", Add<Transform>("Closer", 0, 0, "NutsCloser"));
+        Vector3 start = bee.transform.position;
         Frames(5);
-        Near(new Vector3(0, -0.2f, 0), bee.transform.position);
+        Near(Vector3.MoveTowards(start, fall.position, 0.2f), bee.transform.position);
         Contact(bee, "OnTriggerEnter2D", fall);
         Frames(1);
         Near(Vector3.MoveTowards(fall.position, squirrel.transform.position, 0.04f), bee.transform.position);

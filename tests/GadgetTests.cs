@@ -111,7 +111,7 @@ public class GadgetTests : Scene
         Assert.Equal(2, pin.transform.position.y, 4);
         Input.SetMouse(false, Vector3.zero);
         Frames(1);
-        Near(new Vector2(0, 4), nut.velocity);
+        Near(new Vector2(0, 3), nut.velocity);
         Assert.Equal(2, pin.transform.position.y, 4);
         Host.Play(0.1f);
         Assert.Equal(3, pin.transform.position.y);
@@ -120,7 +120,7 @@ public class GadgetTests : Scene
         Frames(1);
         Input.SetMouse(false, Vector3.zero);
         Frames(1);
-        Near(new Vector2(0, 4), nut.velocity);
+        Near(new Vector2(0, 3), nut.velocity);
     }
 
     [Fact]

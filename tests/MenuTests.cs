@@ -161,6 +161,18 @@ public class MenuTests : Scene
     }
 
     [Fact]
+    public void MusicStartsInTheFirstLevelWithAHelperAfterAStartWithout()
+    {
+        AudioSource source = Add<AudioSource>("Music");
+        source.gameObject.AddComponent<MyAudioManager>();
+        Frames(1);
+        Application.LoadLevel("Level");
+        Music("song");
+        Frames(1);
+        Assert.True(source.isPlaying && source.clip.name == "song");
+    }
+
+    [Fact]
     public void AudioManagerPlaysOnTheFirstIdleChannelAndDropsWhenAllAreBusy()
     {
         AudioManager manager = Add<AudioManager>("Audio");

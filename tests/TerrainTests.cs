@@ -17,6 +17,30 @@ public class TerrainTests : Scene
     }
 
     [Fact]
+    public void DigsOnOppositeSidesOfACellKeepTheCornersBetweenThem()
+    {
+        MeshCreater grid = Grid();
+        grid.ChangeCell(2, 2);
+        grid.ChangeCell(0, 0);
+        grid.ChangeCell(3, 5);
+        grid.ChangeCell(5, 3);
+        grid.ChangeCell(1, 4);
+        grid.ChangeCell(1, 5);
+        Assert.Equal(new[] { 5, 10, 1 }, new[] { Type(grid, 1, 1), Type(grid, 4, 4), Type(grid, 2, 4) });
+    }
+
+    [Fact]
+    public void EachCellsTrianglesPointAtItsOwnVertices()
+    {
+        MeshCreater grid = Grid();
+        grid.ChangeCell(1, 0);
+        grid.ChangeCell(0, 1);
+        clsCell third = grid.Cells[2];
+        Assert.Equal(new[] { 3, 0, 4 }, new[] { grid.Cells[0]._verties.Count, grid.Cells[1]._verties.Count, third._verties.Count });
+        Assert.Equal(third._tries.Select(i => i + 3), grid.Tries.Skip(3).Take(third._tries.Count));
+    }
+
+    [Fact]
     public void OnlyAMousePressDigsAndADugHoleTakesNoMore()
     {
         MeshCreater grid = Grid();

@@ -14,6 +14,11 @@ public class AudioManager : MonoBehaviour
         EventDelegateManager.onPlayAudio += new EventDelegateManager.delegatePlayAudio(HandleEventDelegateManageronPlayAudio);
     }
 
+    void OnDestroy()
+    {
+        EventDelegateManager.onPlayAudio -= HandleEventDelegateManageronPlayAudio;
+    }
+
     void HandlOnPlay(AudioClip Cp)
     {
         print(PlayerPrefs.GetInt("MusicActive", 1) + "=== !!!!! ====");

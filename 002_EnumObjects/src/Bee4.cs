@@ -59,6 +59,10 @@ public class Bee4 : MonoBehaviour
 
         EventDelegateManager.onGameOver += new EventDelegateManager.delegateGameOver(GameOver);
     }
+    void OnDestroy()
+    {
+        EventDelegateManager.onGameOver -= GameOver;
+    }
     void GameOver()
     {
         isGameOver = true;
@@ -121,7 +125,8 @@ public class Bee4 : MonoBehaviour
         }
 
         Debug.DrawLine(rayPoint.position, Rt.point, Color.green);
-        float distTotravel = Vector2.Distance(transform.position, Rt.point);
+        // A ray that hits nothing leaves the point at the origin, so it counts as no obstacle.
+        float distTotravel = Rt.transform ? Vector2.Distance(transform.position, Rt.point) : Mathf.Infinity;
 
         // Far from any obstacle: keep flying, and clear isRotationProcess so the next close hit
         // re-aims first.

@@ -4,8 +4,8 @@ public class ColliderMouseEvent : MonoBehaviour
 {
     public float TileScel;
 	public MeshCreater meshCreater;
-    int selectedRowNo;
-    int SelectedColNo;
+    int selectedRowNo = -1;
+    int SelectedColNo = -1;
 	// Use this for initialization
 	void Start () {
 	

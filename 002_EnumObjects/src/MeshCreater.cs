@@ -69,8 +69,8 @@ public class MeshCreater : MonoBehaviour
 					for (int i = 0;i < _tries.Count;i ++)
 					{
 						// After this vertex is appended its global position is Count - 1, so every
-						// triangle entry equal to the local index _type points here.
-						if (_tries[i] == _type)		_tries[i] = verties.Count - 1;	//修改当前格子三角面顶点序号指针重新对应新开启当前顶点序号
+						// triangle entry whose local index is _type points here.
+						if (cell._tries[i] == _type)		_tries[i] = verties.Count - 1;	//修改当前格子三角面顶点序号指针重新对应新开启当前顶点序号
 					}
 
 					_type ++;
@@ -127,7 +127,7 @@ public class MeshCreater : MonoBehaviour
 					
 					for (int i = 0;i < _tries.Count;i ++)
 					{
-						if (_tries[i] == _type)		_tries[i] = collistionVerties.Count - 1;	//修改当前格子三角面顶点序号指针重新对应新开启当前顶点序号
+						if (cell._TriesDepth[i] == _type)		_tries[i] = collistionVerties.Count - 1;	//修改当前格子三角面顶点序号指针重新对应新开启当前顶点序号
 					}
 					
 					_type ++;

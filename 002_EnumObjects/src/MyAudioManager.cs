@@ -61,8 +61,8 @@ public class MyAudioManager : MonoBehaviour {
             MyAudioHelper AC = FindObjectOfType<MyAudioHelper>();
 
             // Skips restarting when the new scene uses a clip of the same name, so music continues
-            // across levels without a gap.
-            if (AC && Status == 1 && AC.Ac && GetComponent<AudioSource>().clip.name !=AC.Ac.name)
+            // across levels without a gap; with no clip yet, the new one starts.
+            if (AC && Status == 1 && AC.Ac && (GetComponent<AudioSource>().clip == null || GetComponent<AudioSource>().clip.name !=AC.Ac.name))
             {
                 GetComponent<AudioSource>().clip = AC.Ac;
                 GetComponent<AudioSource>().Play();

@@ -269,15 +269,15 @@ public class OutPut
             return 8;
         }
         // Any pair not listed, including every pair starting from 1 or 2 other than those above,
-        // yields 0, the empty cell.
+        // keeps the corners the two types share, as the listed pairs do.
         if (currentInex == 2)
         {
-            return 0;
+            return currentInex & NewIndex;
         }
         if (currentInex == 1)
         {
-            return 0;
+            return currentInex & NewIndex;
         }
-        return 0;
+        return currentInex & NewIndex;
     }
 }

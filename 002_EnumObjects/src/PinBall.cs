@@ -42,8 +42,8 @@ public class PinBall : MonoBehaviour {
                 if (OriginalPos.y > hit.point.y)
                 {
                     Diff=Mathf.Abs(OriginalPos.y - hit.point.y);
-                    // Beyond maxY the plunger stays where it was, but Diff keeps the larger value
-                    // and still drives the release force.
+                    // Beyond maxY the plunger stays where it was; Diff keeps the larger value, but
+                    // the release force takes at most maxY of it.
                     if (Diff <= maxY)
                     {
                         transform.position = new Vector3(transform.position.x,hit.point.y,transform.position.z);
@@ -65,7 +65,7 @@ public class PinBall : MonoBehaviour {
                         print( Vector3.up * Diff * Power);
                         // Force grows linearly with the pull, e.g. Diff 2 with Power 100 gives an
                         // upward force of 200.
-                        b.Nutts.rigidbody2D.AddForce(Vector3.up * Diff * Power);
+                        b.Nutts.rigidbody2D.AddForce(Vector3.up * Mathf.Min(Diff, maxY) * Power);
                     }
 
                 }

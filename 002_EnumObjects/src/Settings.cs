@@ -48,6 +48,11 @@ public class Settings : MonoBehaviour
         StartCoroutine(EnableMovingEnemies());
     }
 
+    void OnDestroy()
+    {
+        scrollbar.OnScrroleValueChange -= ScrolleValueChanged;
+    }
+
     void ScrolleValueChanged(float val) {
 
         if (CurrentLevel == null) {

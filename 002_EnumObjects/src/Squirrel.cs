@@ -99,8 +99,7 @@ public class Squirrel : MonoBehaviour
     {
         if (isPlayWinAnimation)
             yield break;
-        // Unlike GetNuts, random idles are not turned back on here; the next collection restores
-        // them.
+        // As in GetNuts, random idles resume one second after the watching reaction.
         playRandomAnimation = false;
 
         if (!isWinAniMationStarted)
@@ -108,6 +107,7 @@ public class Squirrel : MonoBehaviour
             animation.CrossFade(WathingToCollect, .2f);
         }
         yield return new WaitForSeconds(1);
+        playRandomAnimation = true;
     }
 
     void NutsCollected()
