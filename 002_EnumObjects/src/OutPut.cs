@@ -270,14 +270,6 @@ public class OutPut
         }
         // Any pair not listed, including every pair starting from 1 or 2 other than those above,
         // keeps the corners the two types share, as the listed pairs do.
-        if (currentInex == 2)
-        {
-            return currentInex & NewIndex;
-        }
-        if (currentInex == 1)
-        {
-            return currentInex & NewIndex;
-        }
         return currentInex & NewIndex;
     }
 }
