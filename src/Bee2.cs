@@ -40,7 +40,7 @@ public class Bee2 : MonoBehaviour
     {
         int RowNo = 0;
         int ColNo = 0;
-        Ms.GetGridCordinate(transform.position, ref RowNo, ref ColNo);
+        Ms.GetGridCordinate(transform.position, ref ColNo, ref RowNo);
 
         // A new pick is made only when the grid cell changes. Setting PrvRowNo/PrvColNo to -1
         // forces a pick on the next frame.
@@ -72,41 +72,41 @@ public class Bee2 : MonoBehaviour
 
                 case 0:
 
-                    ItmTofind = Excepted.Find(m => m.columnNumber == RowNo + 0 && m.RowNo == ColNo + 1);
+                    ItmTofind = Excepted.Find(m => m.columnNumber == ColNo + 0 && m.RowNo == RowNo + 1);
 
                     break;
                 case 1:
 
-                    ItmTofind = Excepted.Find(m => m.columnNumber == RowNo + 1 && m.RowNo == ColNo + 1);
+                    ItmTofind = Excepted.Find(m => m.columnNumber == ColNo + 1 && m.RowNo == RowNo + 1);
                     break;
                 case 2:
 
-                    ItmTofind = Excepted.Find(m => m.columnNumber == RowNo + 1 && m.RowNo == ColNo + 0);
+                    ItmTofind = Excepted.Find(m => m.columnNumber == ColNo + 1 && m.RowNo == RowNo + 0);
 
                     break;
                 case 3:
 
-                    ItmTofind = Excepted.Find(m => m.columnNumber == RowNo + 1 && m.RowNo == ColNo - 1);
+                    ItmTofind = Excepted.Find(m => m.columnNumber == ColNo + 1 && m.RowNo == RowNo - 1);
 
                     break;
                 case 4:
 
-                    ItmTofind = Excepted.Find(m => m.columnNumber == RowNo + 0 && m.RowNo == ColNo - 1);
+                    ItmTofind = Excepted.Find(m => m.columnNumber == ColNo + 0 && m.RowNo == RowNo - 1);
 
                     break;
                 case 5:
 
-                    ItmTofind = Excepted.Find(m => m.columnNumber == RowNo - 1 && m.RowNo == ColNo - 1);
+                    ItmTofind = Excepted.Find(m => m.columnNumber == ColNo - 1 && m.RowNo == RowNo - 1);
 
                     break;
                 case 6:
 
-                    ItmTofind = Excepted.Find(m => m.columnNumber == RowNo - 1 && m.RowNo == ColNo + 0);
+                    ItmTofind = Excepted.Find(m => m.columnNumber == ColNo - 1 && m.RowNo == RowNo + 0);
 
                     break;
                 case 7:
 
-                    ItmTofind = Excepted.Find(m => m.columnNumber == RowNo - 1 && m.RowNo == ColNo + 1);
+                    ItmTofind = Excepted.Find(m => m.columnNumber == ColNo - 1 && m.RowNo == RowNo + 1);
 
                     break;
 

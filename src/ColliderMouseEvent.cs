@@ -21,18 +21,18 @@ public class ColliderMouseEvent : MonoBehaviour
         {
             // World point divided by tile size gives the cell index, e.g. x 2.7 with TileScel 0.5
             // gives floor(5.4) = 5.
-            int RowNo = Mathf.FloorToInt(HitInfo.point.x / TileScel);
-            int ColNo = Mathf.FloorToInt(HitInfo.point.y / TileScel);
-            print(ColNo + "  " + RowNo);
+            int ColNo = Mathf.FloorToInt(HitInfo.point.x / TileScel);
+            int RowNo = Mathf.FloorToInt(HitInfo.point.y / TileScel);
+            print(RowNo + "  " + ColNo);
             if (Input.GetMouseButton(0))
             {
                 // ChangeCell is called only when the pointer enters a different cell, so holding
                 // still does not reapply it every frame.
-                if (selectedRowNo != ColNo || SelectedColNo != RowNo)
+                if (selectedRowNo != RowNo || SelectedColNo != ColNo)
                 {
-                    selectedRowNo = ColNo;
-                    SelectedColNo = RowNo;
-                    meshCreater.ChangeCell(ColNo, RowNo);
+                    selectedRowNo = RowNo;
+                    SelectedColNo = ColNo;
+                    meshCreater.ChangeCell(RowNo, ColNo);
                 }
             }
 

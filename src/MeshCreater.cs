@@ -266,10 +266,8 @@ public class MeshCreater : MonoBehaviour
 	{
 		int RowNo = 0;
 		int ColNo = 0;
-		// The out values come back with row and column exchanged (see GetGridCordinate), so they
-		// are passed in this order to reach ChangeCell as row, column.
-		GetGridCordinate(pos,ref RowNo,ref ColNo);
-		ChangeCell(ColNo,RowNo);
+		GetGridCordinate(pos,ref ColNo,ref RowNo);
+		ChangeCell(RowNo,ColNo);
 	}
 
 	/// <summary>
@@ -406,17 +404,15 @@ public class MeshCreater : MonoBehaviour
 
 	#region 网格操作
 	//获得位置所在的网格坐标
-	public void GetGridCordinate(Vector3 Pos,ref int RowNo,ref int ColNo)
+	public void GetGridCordinate(Vector3 Pos,ref int ColNo,ref int RowNo)
 	{
 		Vector3 cor = Pos - transform.position;
 		// The x offset gives the column and the y offset gives the row. Both divide by width, so
 		// cells are treated as square.
 		int ConNo = Mathf.FloorToInt(cor.x/width);
 		int RoNo = Mathf.FloorToInt(cor.y/width);
-		// The y-based row is written to ColNo and the x-based column to RowNo. Callers must
-		// exchange them again, as DrillGrid does.
-		ColNo = RoNo;
-		RowNo = ConNo;
+		RowNo = RoNo;
+		ColNo = ConNo;
 	}
 	//获得指定网格的位置
 	public Vector3 GetPoastion(int RowNo,int ColNo)
@@ -447,7 +443,6 @@ public class MeshCreater : MonoBehaviour
 	{
 		int __RowNo = 0;
 		int __ColNo = 0;
-		// The out values come back exchanged (see GetGridCordinate), so they are passed exchanged.
 		GetGridCordinate(pos,ref __ColNo,ref __RowNo);
 		clsCell cell = Cells.Find
 			(
