@@ -52,7 +52,7 @@ public class MeshCreater : MonoBehaviour
 		foreach (clsCell cell in Cells)
 		{
 			//当前格子中顶点起始序号
-			int _type = 0;
+			int _index = 0;
 			//当前格子中三角面
 			System.Collections.Generic.List<int> _tries = new System.Collections.Generic.List<int>();
 
@@ -69,11 +69,11 @@ public class MeshCreater : MonoBehaviour
 					for (int i = 0;i < _tries.Count;i ++)
 					{
 						// After this vertex is appended its global position is Count - 1, so every
-						// triangle entry whose local index is _type points here.
-						if (cell._tries[i] == _type)		_tries[i] = verties.Count - 1;	//修改当前格子三角面顶点序号指针重新对应新开启当前顶点序号
+						// triangle entry whose local index is _index points here.
+						if (cell._tries[i] == _index)		_tries[i] = verties.Count - 1;	//修改当前格子三角面顶点序号指针重新对应新开启当前顶点序号
 					}
 
-					_type ++;
+					_index ++;
 				}
 
 			if (_tries.Count != 0)
@@ -111,7 +111,7 @@ public class MeshCreater : MonoBehaviour
 		foreach (clsCell cell in Cells)
 		{
 			//当前格子中顶点起始序号
-			int _type = 0;
+			int _index = 0;
 			//当前格子中三角面
 			System.Collections.Generic.List<int> _tries = new System.Collections.Generic.List<int>();
 			
@@ -127,10 +127,10 @@ public class MeshCreater : MonoBehaviour
 					
 					for (int i = 0;i < _tries.Count;i ++)
 					{
-						if (cell._TriesDepth[i] == _type)		_tries[i] = collistionVerties.Count - 1;	//修改当前格子三角面顶点序号指针重新对应新开启当前顶点序号
+						if (cell._TriesDepth[i] == _index)		_tries[i] = collistionVerties.Count - 1;	//修改当前格子三角面顶点序号指针重新对应新开启当前顶点序号
 					}
 					
-					_type ++;
+					_index ++;
 				}
 			
 			if (_tries.Count != 0)

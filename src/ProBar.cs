@@ -16,15 +16,15 @@ public class ProBar : MonoBehaviour {
 
     void OnEnable()
     {
-        EventDelegateManager.onNutCollected += onGoldNutsCollectedHandel;
+        EventDelegateManager.onNutCollected += onNutCollectedHandel;
  
      }
 
     void OnDisable()
     {
-        EventDelegateManager.onNutCollected -= onGoldNutsCollectedHandel;
+        EventDelegateManager.onNutCollected -= onNutCollectedHandel;
     }
-    private void onGoldNutsCollectedHandel() {
+    private void onNutCollectedHandel() {
         nCollected++;
         if (LS == null)
         {

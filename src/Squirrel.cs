@@ -21,7 +21,7 @@ public class Squirrel : MonoBehaviour
     public AudioClip watingSound;
     public AudioClip NutCollectedSound;
 
-    bool isPlayWinAnimation;
+    bool isPlayLostAnimation;
     float yellTime;
     float nextSoundPlayTIme;
     [HideInInspector]
@@ -79,9 +79,8 @@ public class Squirrel : MonoBehaviour
 
     public IEnumerator GetNuts()
     {
-        // isPlayWinAnimation is set only by PlayLostAnimation, so after losing, collect reactions
-        // are ignored.
-        if (isPlayWinAnimation)
+        // After losing, collect reactions are ignored.
+        if (isPlayLostAnimation)
             yield break;
         playRandomAnimation = false;
 
@@ -97,7 +96,7 @@ public class Squirrel : MonoBehaviour
 
     public IEnumerator NutsInTheFunnel()
     {
-        if (isPlayWinAnimation)
+        if (isPlayLostAnimation)
             yield break;
         // As in GetNuts, random idles resume one second after the watching reaction.
         playRandomAnimation = false;
@@ -131,7 +130,7 @@ public class Squirrel : MonoBehaviour
     {
         playRandomAnimation = false;
         animation.CrossFade(LostAnimation, .2f);
-        isPlayWinAnimation = true;
+        isPlayLostAnimation = true;
 
     }
 }
