@@ -8,7 +8,7 @@ public class AnimationEvents : MonoBehaviour {
     public void FinishIntro()
     {
        Settings.Instance.MianCamera.SetActive(true);
-        Destroy((base.transform.root).gameObject);
+        Destroy(transform.root.gameObject);
     }
 
     public void NutsFalling()

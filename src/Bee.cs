@@ -137,7 +137,6 @@ public class Bee : MonoBehaviour
                 int RndmVlue = RndmList[Random.Range(0, RndmList.Count)];
                 clsCell ItmTofind = null;
                 RndmList.Remove(RndmVlue);
-                bool isPathodFound = false;
                 switch (RndmVlue)
                 {
                     case 0:

@@ -178,7 +178,6 @@ public class Bee4 : MonoBehaviour
         {
             this.transform.position = other.transform.position;
             target = GameObject.FindGameObjectWithTag("Squirrel");
-            Quaternion LookRotation = Quaternion.LookRotation(transform.position - target.transform.position, -Vector3.forward);
 
             tergetPos = target.transform.position;
         }

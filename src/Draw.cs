@@ -40,11 +40,11 @@ public class Draw : MonoBehaviour {
 				inputPos=Input.touches[0].position;
 			}
 			else {
-				inputPos=(Vector2)Input.mousePosition;
+				inputPos=Input.mousePosition;
 			}
 
 			Ray ray = Camera.mainCamera.ScreenPointToRay(
-			(Vector3)inputPos);
+			inputPos);
 			RaycastHit hit;
 			
 			if (collider.Raycast(ray, out hit, Mathf.Infinity))

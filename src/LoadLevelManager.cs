@@ -25,12 +25,12 @@ public class LoadLevelManager : MonoBehaviour {
 			if (Input.touchCount!=0){
 				inputPos=Input.touches[0].position;}
 			else {
-				inputPos=(Vector2)Input.mousePosition;}
+				inputPos=Input.mousePosition;}
 		}
 		else {
 			return;}
 		Ray ray = Camera.mainCamera.ScreenPointToRay(
-			(Vector3)inputPos);
+			inputPos);
 		RaycastHit hit;
 		if (collider.Raycast(ray, out hit, Mathf.Infinity))
 		{

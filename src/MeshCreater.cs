@@ -160,7 +160,7 @@ public class MeshCreater : MonoBehaviour
 	{
 		if (GUILayout.Button("RemoveCell"))
 		{
-			GameObject go = (GameObject)Instantiate(testball,new Vector3(2,10,0),Quaternion.identity);
+			Instantiate(testball,new Vector3(2,10,0),Quaternion.identity);
 		} 
 	}
 

@@ -32,10 +32,9 @@ public class ProBar : MonoBehaviour {
             LS = FindObjectOfType(typeof(LevelSettings)) as LevelSettings;
 
         }
-        int b = LS.NumberOfNutsInLevel;
         // Ratio of collected to required, e.g. 3 of 4 gives 0.75, which is past 0.5 but not 0.75;
         // it can exceed 1.
-        float a = float.Parse(nCollected.ToString()) / float.Parse(LS.RequiredNuts.ToString());
+        float a = (float)nCollected / LS.RequiredNuts;
     
         if (a > 0.5f)
         {
@@ -47,7 +46,7 @@ public class ProBar : MonoBehaviour {
             GetComponent<UI2DSprite>().color = proColor;
         }
 
-        GetComponent<UIProgressBar>().value = (a   );
+        GetComponent<UIProgressBar>().value = a;
 
         GetComponent<UIProgressBar>().ForceUpdate();
     

@@ -40,8 +40,6 @@ public class Settings : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        int LevelNumber = QualatraLevelManager.LevelManager.GetCurrentLevelInCurrentGroup();
-        int Group = QualatraLevelManager.LevelManager.GetCurrentGroup();
         // The level root is moved vertically to follow the scroll value.
         scrollbar.OnScrroleValueChange += ScrolleValueChanged ;
 

@@ -40,8 +40,6 @@ public class clsCell
         RowNo = _RowNo;
         columnNumber = _ColumNo;
         cellType = CellType;
-        ScaleValue = ScaleValue;
-        ScaleValue = ScaleValue;
         setDataPoint();
         
     }
@@ -512,9 +510,7 @@ public class clsCell
             int v3 = _tries[index + 2];
             Vector2 p1 = new Vector2(v1, v2);
             Vector2 p2 = new Vector2(v2, v3);
-            // Declared as Vector3 with z 0; it is cast back to Vector2 when stored, so only x and
-            // y count.
-            Vector3 p3 = new Vector3(v3, v1);
+            Vector2 p3 = new Vector2(v3, v1);
 
             // Finding the reverse edge means an inner edge shared with a neighbouring triangle, so
             // it is dropped rather than walled.
@@ -540,7 +536,7 @@ public class clsCell
             }
             else
             {
-                ints.Add((Vector2)p3);
+                ints.Add(p3);
             }
 
 
